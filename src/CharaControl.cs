@@ -1,7 +1,5 @@
 using UnityEngine;
 using System.Collections;
-using Holoville.HOTween;
-using Holoville.HOTween.Core;
 
 using System;
 

@@ -12,9 +12,9 @@ public class ServerUrlManager:SingletonBase<ServerUrlManager>
     /// Only used when this is not a debug build and staging is set; debug builds always use the
     /// development address.
     /// </summary>
-    private string		_UrlStaging						= "http://stg.example.gameserver.EXAMPLE/";
-    private string		_UrlProduct						= "https://example.gameportal.EXAMPLE/";
-    private string		_UrlDevelopment					= "http://dev01.example.gameserver.EXAMPLE/";
+    public string		_UrlStaging						= "http://stg.example.gameserver.EXAMPLE/";
+    public string		_UrlProduct						= "https://example.gameportal.EXAMPLE/";
+    public string		_UrlDevelopment					= "http://dev01.example.gameserver.EXAMPLE/";
 
     public string       _ProjectName                    = string.Empty;
     public string       _DevProjectName                 = string.Empty;
