@@ -11,6 +11,7 @@ public class CreateClearData : MonoBehaviour {
 		}
 		// Splits the time into tens, ones, tenths and hundredths digits, so 23.47 gives 2, 3, 4,
 		// 7.
+		time+=0.005f;
 		int t1=(int)(time-time%10.0f)/10;
 		int t2=(int)(time-t1*10-(time-t1*10)%1.0f);
 		int t3=(int)((time-t1*10-t2-(time-t1*10-t2)%0.1)*10.0);

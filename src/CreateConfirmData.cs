@@ -56,7 +56,7 @@ public class CreateConfirmData : MonoBehaviour {
 			
 			// Splits seconds into tens, ones, tenths and hundredths digits; 23.45 gives 2, 3, 4,
 			// 5. Values of 100 or more put a two-digit number in the first slot.
-			float ts = (float)q.GetDouble("mission3");
+			float ts = (float)q.GetDouble("mission3") + 0.005f;
 			int t1 = ((int)(ts-ts%10f)/10);
 			int t2 = ((int)((ts-t1*10-(ts-t1*10)%1f)));
 			int t3 = ((int)(((ts-t1*10-t2-(ts-t1*10-t2)%0.1)*10)));
@@ -80,7 +80,7 @@ public class CreateConfirmData : MonoBehaviour {
 			prg="select time from ranking where stageid = "+((stage-1)*4+sec)+" order by time limit 1";
 			q=new SQLiteQuery(database,prg);
 			while(q.Step()){
-				float s = (float)q.GetDouble("time");
+				float s = (float)q.GetDouble("time") + 0.005f;
 				int i = ((int)(s-s%10f)/10);
 				int j = ((int)((s-i*10-(s-i*10)%1f)));
 				int k = ((int)(((s-i*10-j-(s-i*10-j)%0.1)*10)));

@@ -70,7 +70,7 @@ public class CreateStageData : MonoBehaviour {
 				prg="select time from ranking where stageid = "+((stage-1)*4+i+1)+" order by time limit 1";
 				q=new SQLiteQuery(database,prg);
 				while(q.Step()){
-					float ts = (float)q.GetDouble("time");
+					float ts = (float)q.GetDouble("time") + 0.005f;
 					// Same digit split as the confirm panel: 23.45 seconds shows 2, 3, 4, 5.
 					int i1 = ((int)(ts-ts%10f)/10);
 					int i2 = ((int)((ts-i1*10-(ts-i1*10)%1f)));

@@ -99,6 +99,7 @@ public class GetRankingData : MonoBehaviour {
 	/// Splits a time into tens, ones, tenths and hundredths digits: 37.45 gives 3, 7, 4, 5.
 	/// </summary>
 	private void parseTime(float t, GameObject obj) {
+		t += 0.005f;
 		int t1 = (int)(t - (t % 10)) / 10;
 		int t2 = (int)(t - (t1 * 10) - ((t - (t1 * 10)) % 1));
 		int t3 = (int)((t - (t1 * 10) - t2 - ((t - (t1 * 10) - t2) % 0.1))*10);

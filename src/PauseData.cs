@@ -37,7 +37,7 @@ public class PauseData : MonoBehaviour {
 			}
 			// Splits the saved time into four digits as on the clear screen. For example, 23.47
 			// gives 2, 3, 4, 7.
-			float time=(float)query.GetDouble("mission3");
+			float time=(float)query.GetDouble("mission3")+0.005f;
 			int t1=(int)(time-time%10.0f)/10;
 			int t2=(int)(time-t1*10-(time-t1*10)%1.0f);
 			int t3=(int)((time-t1*10-t2-(time-t1*10-t2)%0.1)*10.0);
