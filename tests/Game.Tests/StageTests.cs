@@ -231,4 +231,71 @@ public class StageTests
 		Assert.False(c.isPause);
 		Assert.True(timer.floatTime > paused);
 	}
+
+	static CharaControl Clear(int aStage, int aMedals, bool aDamage, float aTime)
+	{
+		CharaControl c = StageScene.Play(aStage);
+		c.getItem = aMedals;
+		c.isDamage = aDamage;
+		GameObject.Find("Timer").GetComponent<TimeCount>().floatTime = aTime;
+		c.position[0] = c.destination[0] = 13;
+		c.position[1] = c.destination[1] = 10;
+		Walk(250);
+		return c;
+	}
+
+	static int[] Arcs(int aStage)
+	{
+		SQLiteDB db = new SQLiteDB();
+		db.Open(World.Database);
+		SQLiteQuery q = new SQLiteQuery(db, "select * from archievement where stageid = " + aStage);
+		q.Step();
+		int[] arcs = { q.GetInteger("arc1"), q.GetInteger("arc2"), q.GetInteger("arc3") };
+		q.Release();
+		db.Close();
+		return arcs;
+	}
+
+	// moveDecide refuses a cell off the map; the princess stays.
+	[Fact]
+	public void MoveOffTheMapIsRefused()
+	{
+		World.Reset();
+		CharaControl c = StageScene.Play(1);
+		c.position[0] = c.destination[0] = 12;
+		Swipe();
+		World.Steps(30);
+		Assert.Equal(new[] { 12, 0 }, Cell(c));
+		Assert.False(c.isMove);
+	}
+
+	// arc2 by medals (or no damage), arc3 under the target time, held stars kept, the stamp, the best time and treasure.
+	[Fact]
+	public void ClearRulesSetStarsStampRecordAndTreasure()
+	{
+		World.Reset();
+		CharaControl c = Clear(2, 1, true, 24f);
+		Assert.Equal(new[] { 1, 1, 0 }, Arcs(2));
+		Assert.Equal(0, c.stampState);
+		Assert.False(GameObject.Find("TreasureGUI"));
+
+		c = Clear(3, 1, false, 10f);
+		Assert.Equal(new[] { 1, 0, 1 }, Arcs(3));
+
+		World.Sql("update archievement set arc1 = 1, arc2 = 1, arc3 = 1 where stageid = 1");
+		World.Sql("insert into ranking values (1, 29.5)");
+		c = Clear(1, 0, true, 20f);
+		Assert.Equal(new[] { 1, 1, 1 }, Arcs(1));
+		Assert.Equal(1, c.stampState);
+		Assert.True(GameObject.Find("NewRecord"));
+
+		World.Reset();
+		World.Sql("update archievement set arc1 = 1, arc2 = 1 where stageid = 2");
+		c = Clear(1, 0, false, 20f);
+		Assert.Equal(2, c.stampState);
+		Assert.True(GameObject.Find("TreasureGUI"));
+		Assert.Equal(0, StageScene.Digit("TreasureGUI", "tr1"));
+		Assert.Equal(4, StageScene.Digit("TreasureGUI", "tr2"));
+		Assert.Equal("treasure0", GameObject.Find("TreasureGet").renderer.material.name);
+	}
 }
