@@ -28,11 +28,11 @@ public class CollectionSelected : MonoBehaviour {
 		}
 		qr.Release();
 		
-		query="select border from collection";
+		query="select border from collection where itemid < 30";
 		qr=new SQLiteQuery(db,query);
 		int i=0;
 		while(qr.Step()){
-			// Counts collection rows from the start until the first border above the achievement
+			// Counts treasure rows from the start until the first border above the achievement
 			// total. It relies on the borders rising in row order.
 			if(archievement<qr.GetInteger("border")){
 				break;
@@ -41,9 +41,7 @@ public class CollectionSelected : MonoBehaviour {
 		}
 		qr.Release();
 		
-		// The first 9 rows are taken off the count, and only the rest unlock Item1 and up.
-		// Example: 12 rows reached gives 3 items.
-		i-=9;
+		// Only treasure rows are counted, so the count unlocks Item1 and up.
 		for(int j=1;j<=i;j++){
 			string makename="Item"+j;
 			GameObject.Find(makename).GetComponent<CollectionControl>().setActive();

@@ -140,4 +140,63 @@ public class CollectionTests
 		Tap("NextButton");
 		Assert.Equal("stoPop0", mother.stpop.transform.FindChild("Story").renderer.material.name);
 	}
+
+	// Job 15, the second screen: CollectionSelected opens what the stars and clears reach; the popups page and mark read.
+	[Fact]
+	public void SecondCollectionScreenOpensPagesAndMarksRead()
+	{
+		World.Reset();
+		World.Sql("update archievement set arc1 = 1 where stageid <= 4");
+		World.Sql("update archievement set arc2 = 1, arc3 = 1 where stageid <= 2");
+		World.Sql("update collection set read = 1 where itemid = 1");
+		CollectionSelected selected = null;
+		Host.Build(() =>
+		{
+			World.Camera();
+			selected = new GameObject("Back").AddComponent<CollectionSelected>();
+			for (int i = 1; i <= 3; i++)
+			{
+				CollectionControl item = World.Button("Item" + i, -3 + i * 2, 3).AddComponent<CollectionControl>();
+				item.num = i;
+				item.item = new Material("item" + i);
+			}
+			selected.stories = new GameObject[3];
+			for (int i = 0; i < 3; i++)
+			{
+				StoryControl story = World.Button("Story" + (i + 1), -3 + i * 2, 1).AddComponent<StoryControl>();
+				story.num = i * 4;
+				story.index = i;
+				selected.stories[i] = story.gameObject;
+			}
+			CollectionDisplay treasures = World.Button("TreasurePopup", 0, -2).AddComponent<CollectionDisplay>();
+			treasures.list = World.Materials("trePop", 16);
+			CollectionDisplay stories = World.Button("StoryPopup", 0, -2).AddComponent<CollectionDisplay>();
+			stories.list = World.Materials("stoPop", 9);
+			stories.isStory = true;
+			World.Button("next", 3, -4).AddComponent<CollectionMove>().movement = true;
+			World.Button("storyBack", -3, -4).AddComponent<StoryMove>();
+		});
+		Host.Step();
+		Assert.True(GameObject.Find("Item2").GetComponent<CollectionControl>().act);
+		Assert.False(GameObject.Find("Item3").GetComponent<CollectionControl>().act);
+		Assert.False(GameObject.Find("Item1").GetComponent<CollectionControl>().isNew);
+		Assert.True(GameObject.Find("Item2").GetComponent<CollectionControl>().isNew);
+		Assert.False(GameObject.Find("Story3").GetComponent<StoryControl>().act);
+
+		Tap("Item2");
+		Assert.Equal(1, Read(2));
+		Host.Step();
+		Assert.Equal("trePop1", GameObject.Find("TreasurePopup").renderer.material.name);
+		Tap("next");
+		Host.Step();
+		Assert.Equal("trePop0", GameObject.Find("TreasurePopup").renderer.material.name);
+		Tap("TreasurePopup");
+		Assert.False(GameObject.Find("TreasurePopup"));
+
+		Tap("Story2");
+		Assert.Equal(1, Read(1002));
+		Tap("storyBack");
+		Assert.Equal(0, selected.story.GetComponent<CollectionDisplay>().select);
+		Assert.Equal(1, Read(1001));
+	}
 }
