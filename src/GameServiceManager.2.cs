@@ -572,16 +572,16 @@ public class GameServiceManager : SingletonBase< GameServiceManager >
 	void OnAchievementUpdated( int aStatusCode, string aId )
 	{
 		SendGameService sendGameService = FindSendGameServiceById( aId );
-		// A result with no matching queued entry makes sendGameService null and throws here. The
-		// status code is ignored, so failures are also marked success.
+		// A result with no matching queued entry makes sendGameService null and throws here. A
+		// non-zero status code marks a failure, which the entry's Update retries.
 		DebugManager.Log( sendGameService._StrName );
-		sendGameService._AccessStat = AccessStat.success;
+		sendGameService._AccessStat = aStatusCode == 0 ? AccessStat.success : AccessStat.fail;
 	}
 
 	void OnScoreSubmitted( int aStatusCode, GoogleSubmitScoreResult aSubmitScoreResult )
 	{
 		SendGameService sendGameService = FindSendGameServiceById( aSubmitScoreResult.GetLeaderboardId() );
 		DebugManager.Log( sendGameService._StrName );
-		sendGameService._AccessStat = AccessStat.success;
+		sendGameService._AccessStat = aStatusCode == 0 ? AccessStat.success : AccessStat.fail;
 	}
 }
