@@ -23,6 +23,8 @@ public class TimeCount : MonoBehaviour {
 	void Update () {
 		if(GameObject.Find("Princess").GetComponent<CharaControl>().startGame){
 			floatTime += Time.deltaTime * rate;
+			// The elapsed time as text; it stops with the timer, so ShowClearTime shows the clear time.
+			output = floatTime.ToString("F2");
 			// Remaining time is 30 minus elapsed plus buffer, capped at 30.
 			float tmp = 30.0f - floatTime + buffer;
 			if(tmp > 30.0f){

@@ -11,18 +11,6 @@ public class BootTests
 		return new AccountServer(store);
 	}
 
-	static string StoredId()
-	{
-		SQLiteDB db = new SQLiteDB();
-		db.Open(World.Database);
-		SQLiteQuery q = new SQLiteQuery(db, "select userid from userdata");
-		q.Step();
-		string id = q.GetInteger("userid").ToString();
-		q.Release();
-		db.Close();
-		return id;
-	}
-
 	// Job 1: framework, logo (a tap in its stay skips to fade-out), sign-in on garvevik_logo, splash, Title.
 	[Fact]
 	public void BootGoesFromLogoAndSplashToTitle()
@@ -57,7 +45,7 @@ public class BootTests
 		Scenes.Boot(server.url);
 		Assert.True(World.StepUntil(() => UserIdManager.user_id != string.Empty));
 		Assert.Equal("3", UserIdManager.user_id);
-		Assert.Equal("3", StoredId());
+		Assert.Equal("3", World.Int("select userid from userdata", "userid").ToString());
 		server.Stop();
 	}
 

@@ -3,17 +3,7 @@ using Xunit;
 
 public class CollectionTests
 {
-	static int Read(int aItemId)
-	{
-		SQLiteDB db = new SQLiteDB();
-		db.Open(World.Database);
-		SQLiteQuery q = new SQLiteQuery(db, "select read from collection where itemid = " + aItemId);
-		q.Step();
-		int read = q.GetInteger("read");
-		q.Release();
-		db.Close();
-		return read;
-	}
+	static int Read(int aItemId) { return World.Int("select read from collection where itemid = " + aItemId, "read"); }
 
 	static void Tap(string aName) { World.TapOn(GameObject.Find(aName)); }
 

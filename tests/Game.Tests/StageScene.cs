@@ -73,7 +73,7 @@ public static class StageScene
 		clear.AddComponent<CreateClearData>().mat = World.Materials("mission", 2);
 		Digits(Child(Child(clear, "ClearMission"), "TargetT"), "t1", "t2", "t3", "t4");
 		Child(clear, "mission");
-		Digits(Child(clear, "ClearTime"), "t1", "t2", "t3", "t4");
+		Digits(Child(clear, "ClearTime"), "t1", "t2", "t3", "t4").AddComponent<GUIText>().gameObject.AddComponent<ShowClearTime>();
 		for (int i = 1; i <= 3; i++) Child(clear, "Star" + i).AddComponent<TreasureStar>().mat = World.Materials("star", 3);
 		new GameObject("GameOverGUI");
 		GameObject pause = new GameObject("PauseGUI");

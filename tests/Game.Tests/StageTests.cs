@@ -47,6 +47,7 @@ public class StageTests
 		float time = GameObject.Find("Timer").GetComponent<TimeCount>().floatTime;
 		World.Steps(150);
 		Assert.True(GameObject.Find("ClearGUI"));
+		Assert.Equal(time.ToString("F2"), GameObject.Find("ClearTime").GetComponent<GUIText>().text);
 		Assert.Equal(2, c.stampState);
 		Assert.False(GameObject.Find("NewRecord"));
 
@@ -57,11 +58,8 @@ public class StageTests
 		Assert.Equal(1, q.GetInteger("stageid"));
 		Assert.Equal(time, (float)q.GetDouble("time"), 3);
 		q.Release();
-		q = new SQLiteQuery(db, "select * from archievement where stageid = 1");
-		q.Step();
-		Assert.Equal(new[] { 1, 1, 1 }, new[] { q.GetInteger("arc1"), q.GetInteger("arc2"), q.GetInteger("arc3") });
-		q.Release();
 		db.Close();
+		Assert.Equal(new[] { 1, 1, 1 }, Arcs(1));
 		Assert.Equal(2, StageScene.Digit("ClearGUI", "ClearMission", "TargetT", "t1"));
 		Assert.Equal(5, StageScene.Digit("ClearGUI", "ClearMission", "TargetT", "t2"));
 	}
@@ -246,14 +244,8 @@ public class StageTests
 
 	static int[] Arcs(int aStage)
 	{
-		SQLiteDB db = new SQLiteDB();
-		db.Open(World.Database);
-		SQLiteQuery q = new SQLiteQuery(db, "select * from archievement where stageid = " + aStage);
-		q.Step();
-		int[] arcs = { q.GetInteger("arc1"), q.GetInteger("arc2"), q.GetInteger("arc3") };
-		q.Release();
-		db.Close();
-		return arcs;
+		string sql = "select * from archievement where stageid = " + aStage;
+		return new[] { World.Int(sql, "arc1"), World.Int(sql, "arc2"), World.Int(sql, "arc3") };
 	}
 
 	// moveDecide refuses a cell off the map; the princess stays.

@@ -35,6 +35,19 @@ public static class World
 		db.Close();
 	}
 
+	/// <summary>A column of the first row that aSql returns from the device's database.</summary>
+	public static int Int(string aSql, string aColumn)
+	{
+		SQLiteDB db = new SQLiteDB();
+		db.Open(Database);
+		SQLiteQuery q = new SQLiteQuery(db, aSql);
+		q.Step();
+		int value = q.GetInteger(aColumn);
+		q.Release();
+		db.Close();
+		return value;
+	}
+
 	public static void Steps(int aFrames, float aDt = 1f / 60f)
 	{
 		for (int i = 0; i < aFrames; i++) Host.Step(aDt);
