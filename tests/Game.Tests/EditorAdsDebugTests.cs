@@ -105,14 +105,14 @@ public class EditorAdsDebugTests
 
 		OmotePlugin.log.Clear();
 		Host.Level("StageSelect", () => new GameObject("hide").AddComponent<OmotenashiHide>());
-		Host.Level("Ranking", () => new GameObject("back").AddComponent<RankingBackControl>());
+		Host.Level("Ranking", () => new GameObject("back").AddComponent<RankingBackControl>().gameObject.AddComponent<PopUpNotice>());
 		foreach (string level in new[] { "Stage3", "StageSelect", "Tutorial1", "Ranking" })
 		{
 			Application.LoadLevel(level);
 			World.Steps(2);
 			if (level != "Ranking") ads.HideAd();
 		}
-		Assert.Equal(new[] { "show BANNER BOTTOM 5", "remove BANNER BOTTOM 5", "show BANNER BOTTOM 5", "remove BANNER BOTTOM 5", "show BANNER BOTTOM 3" }, OmotePlugin.log.ToArray());
+		Assert.Equal(new[] { "show BANNER BOTTOM 5", "remove BANNER BOTTOM 5", "show BANNER BOTTOM 5", "remove BANNER BOTTOM 5", "show BANNER BOTTOM 3", "show POPUP  2" }, OmotePlugin.log.ToArray());
 	}
 
 	// Job 22: Log prints the frame, the callers and the values (silent when disabled); lines; the debug scripts.

@@ -65,6 +65,11 @@ public static class StageScene
 		c.walkTime = 0.2f; c.jumpTime = 0.4f; c.fallTime = 0.5f; c.gobrinTime = 0.5f; c.bahamutTime = 0.5f;
 		c.pauseTime = 0.3f; c.canonTime = 0.5f; c.bogTime = 0.3f;
 		Child(princess, "TapMe").AddComponent<Animator>().gameObject.AddComponent<TapMe>();
+		Child(princess, "SpritePrincess").AddComponent<Animator>().gameObject.AddComponent<princessControl>();
+		Child(null, "Available").AddComponent<MoveAvilable>().list = World.Materials("move", 2);
+		GoalLightControl light = Child(null, "GoalLight").AddComponent<GoalLightControl>();
+		light.key = new[] { 0.5f, 1000f };
+		light.materials = World.Materials("light", 2);
 		GameObject timer = Digits(new GameObject("Timer"), "1", "2");
 		Child(timer, "Bar");
 		timer.AddComponent<TimeCount>();

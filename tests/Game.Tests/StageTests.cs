@@ -48,6 +48,10 @@ public class StageTests
 		World.Steps(150);
 		Assert.True(GameObject.Find("ClearGUI"));
 		Assert.Equal(time.ToString("F2"), GameObject.Find("ClearTime").GetComponent<GUIText>().text);
+		Assert.True(GameObject.Find("SpritePrincess").GetComponent<Animator>().GetBool("isGoal"));
+		Assert.Equal("move0", GameObject.Find("Available").renderer.material.name);
+		Assert.Equal(1, GameObject.Find("GoalLight").GetComponent<GoalLightControl>().section);
+		Assert.Equal(1, GameObject.Find("Star3").GetComponent<TreasureStar>().state);
 		Assert.Equal(2, c.stampState);
 		Assert.False(GameObject.Find("NewRecord"));
 

@@ -232,6 +232,22 @@ public class TitleTests
 		Assert.False(GameObject.Find("hide"));
 		World.TapOn(GameObject.Find("move"));
 		Assert.Equal("StageSelect", Application.loadedLevelName);
+
+		World.Reset(false);
+		Host.Build(() =>
+		{
+			World.Camera();
+			new GameObject("gui").AddComponent<GetSelectedGUI>();
+			new GameObject("object").AddComponent<GetSelectedObject>();
+			World.Button("call", 2, 0).AddComponent<GUICallObject>().callObject = "Panel";
+			new GameObject("Panel");
+			SceneMove("Ranking");
+		});
+		Host.Step();
+		World.TapOn(GameObject.Find("call"));
+		Assert.True(GameObject.Find("Panel"));
+		World.TapOn(GameObject.Find("move"));
+		Assert.Equal("Ranking", Application.loadedLevelName);
 	}
 
 	static string MoveOnce(GUISceneMove aMove)
