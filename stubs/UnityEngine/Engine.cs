@@ -54,7 +54,7 @@ namespace UnityEngine
 		/// <summary>The touches of the next frame only.</summary>
 		public static void Touch(TouchPhase phase, float x, float y)
 		{
-			nextTouches.Add(new Touch { fingerId = nextTouches.Count, phase = phase, position = new Vector2(x, y) });
+			nextTouches.Add(new Touch { phase = phase, position = new Vector2(x, y) });
 		}
 
 		/// <summary>A key pressed during the next frame only.</summary>
