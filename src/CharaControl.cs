@@ -884,7 +884,8 @@ public class CharaControl : MonoBehaviour
 		} else if (isBahamut) {
 			if (timer >= bahamutTime) {
 				isBahamut = false;
-				destination = bahamut.GetComponent<BahamutControl> ().trapDestination;
+				destination [0] = bahamut.GetComponent<BahamutControl> ().trapDestination [0];
+				destination [1] = bahamut.GetComponent<BahamutControl> ().trapDestination [1];
 				position [0] = destination [0];
 				position [1] = destination [1];
 				setPosition ();

@@ -105,12 +105,11 @@ public class GameServiceManager : SingletonBase< GameServiceManager >
 			{
 				gaveService   = GameServiceIdManager.instance._AndroidAchievmentInfoList[ listNumber ];
 			}
-			// Entries are appended to whatever is already queued, so reading twice leaves
-			// duplicates in the list.
-			GameServiceManager.instance._SendGameServiceList.Add( new SendGameService( gaveService._Name,
-																					   type,
-																					   gaveService._Id,
-																					   strVal ) );
+			// The new entry registers itself in the queue (see the SendGameService constructor).
+			new SendGameService( gaveService._Name,
+								 type,
+								 gaveService._Id,
+								 strVal );
 		}
 	}
 	//╔═══════════════════════════╗

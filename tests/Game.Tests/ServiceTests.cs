@@ -95,6 +95,9 @@ public class ServiceTests
 		GoogleGamesBinding.nextStatusCode = 1;
 		gsm.SendScore(LeaderBoardEnum.e_4_Armory__, 4321);
 		World.Steps(3);
+		GoogleGamesBinding.nextStatusCode = 1;
+		gsm.Complete(AchievmentEnum.e_3_Dortedorprincess);
+		World.Steps(3);
 		Host.Quit();
 		string saved = File.ReadAllText(Path.Combine(folder, "rt"));
 		Assert.DoesNotContain("4321", saved);
@@ -103,7 +106,10 @@ public class ServiceTests
 		Host.persistentDataPath = folder;
 		GoogleGamesBinding.calls.Clear();
 		Services(true);
-		Assert.Equal(new[] { "score LB4:4321" }, GoogleGamesBinding.calls.ToArray());
+		Assert.Equal(new[] { "score LB4:4321", "unlock ACH3" }, GoogleGamesBinding.calls.ToArray());
+		// Each restored entry is queued once, so quitting again before any answer writes the same two lines.
+		Host.Quit();
+		Assert.Equal(saved, File.ReadAllText(Path.Combine(folder, "rt")));
 	}
 
 	// The debug buttons show only in a debug build with their flag set; a tap on LogOn signs in.

@@ -90,6 +90,7 @@ public class StageTests
 	{
 		World.Reset();
 		GameObject goblin = null, sprite = null;
+		BahamutControl flame = null;
 		CharaControl c = StageScene.Play(1, () =>
 		{
 			OpenFloorControl pit = Trap<OpenFloorControl>("Pit", "Untagged", 2, 0).GetComponent<OpenFloorControl>();
@@ -101,7 +102,7 @@ public class StageTests
 			g.LF_X = 4; g.RF_Z = 5; g.RB_Z = 6; g.LB_Z = 7;
 			g.LF_R = new GameObject("LF_R"); g.RF_R = new GameObject("RF_R"); g.RB_R = new GameObject("RB_R"); g.LB_R = new GameObject("LB_R");
 			goblin.GetComponent<Animator>().hostClip = "LF";
-			BahamutControl flame = Trap<BahamutControl>("Bahamut", "Bahamut", 6, 0).GetComponent<BahamutControl>();
+			flame = Trap<BahamutControl>("Bahamut", "Bahamut", 6, 0).GetComponent<BahamutControl>();
 			flame.key = new[] { 0.01f, 0.02f, 0.03f, 1000f, 1001f, 1002f };
 			flame.materials = World.Materials("flame", 6);
 			flame.position = new[] { 6, 0 };
@@ -135,6 +136,12 @@ public class StageTests
 		Walk(40);
 		Assert.Equal(new[] { 5, 0 }, Cell(c));
 		Assert.Equal(2, c.life);
+		// The same statue again: thrown back to its cell once more, its cell untouched.
+		Walk(40);
+		Assert.Equal(new[] { 5, 0 }, Cell(c));
+		Assert.Equal(1, c.life);
+		Assert.Equal(new[] { 5, 0 }, flame.trapDestination);
+		c.life = 2;
 
 		c.position[0] = 7; c.destination[0] = 7;
 		Walk();
