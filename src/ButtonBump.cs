@@ -36,11 +36,10 @@ public class ButtonBump : MonoBehaviour {
 			Ray ray = Camera.main.ScreenPointToRay(Input.GetTouch(0).position);
 			RaycastHit hit = new RaycastHit ();
 			
-			if (Physics.Raycast (ray, out hit, 1000)) {
-				if(obj == hit.collider.gameObject){
-					obj.transform.localScale = scale;
-					touch = false;
-				}
+			// Moving off the button cancels the press and puts it back to its saved size.
+			if (!Physics.Raycast (ray, out hit, 1000) || obj != hit.collider.gameObject) {
+				obj.transform.localScale = scale;
+				touch = false;
 			}
 		}
 	}

@@ -197,6 +197,8 @@ public class CharaControl : MonoBehaviour
 			};
 			cnt++;
 		}
+		com.Release ();
+		db.Close ();
 
 		isTrap = new int[map.Length][];
 		for (int i = 0; i < map.Length; i++) {

@@ -9,9 +9,8 @@ public class CollectionBackControl : MonoBehaviour {
 		}
 		if (Application.platform == RuntimePlatform.Android)
 		{
-			// GetKey is true on every frame the key is held, so the switch can run more than once
-			// for one press.
-			if (Input.GetKey(KeyCode.Escape))
+			// GetKeyDown fires once per press, so a held key steps back one layer only.
+			if (Input.GetKeyDown(KeyCode.Escape))
 			{
 				int layer=GameObject.Find("Main Camera").GetComponent<CollectionMother>().layer;
 				// Layer 3 is the treasure popup and 4 the story popup. Closing one returns to its

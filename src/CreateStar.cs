@@ -40,6 +40,8 @@ public class CreateStar : MonoBehaviour {
 					Instantiate(trueStar, new Vector3(-1.0f,3.35f - y,-0.5f), Quaternion.Euler(90,180,0));
 				}
 			}
+			q.Release();
 		}
+		db.Close();
 	}
 }

@@ -132,7 +132,7 @@ public class GameServiceIdManager : SingletonBase<GameServiceIdManager> {
 		strInfo = strInfo.Replace( "\r",  "\n" );
 	
 		if ( !string.IsNullOrEmpty(strInfo) ){
-			aDiv = strInfo.Split( '\n' );
+			aDiv = strInfo.Split( new char[]{ '\n' }, StringSplitOptions.RemoveEmptyEntries );
 			
 			for ( int n = 0; n < aDiv.Length; n++ ) {
 				

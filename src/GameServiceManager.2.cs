@@ -382,20 +382,21 @@ public class GameServiceManager : SingletonBase< GameServiceManager >
 	}
 
 	/// <summary>
-	/// Returns the first queued entry with this id. Several entries can share a leaderboard id, so
-	/// the one returned may not be the one the result belongs to.
+	/// Returns the first queued entry with this id that waits for an answer, so an answer does not
+	/// settle an entry that already failed and waits to retry; with none waiting, the first entry
+	/// with this id.
 	/// </summary>
 	public SendGameService FindSendGameServiceById( string aStrId )
 	{
 		GameServiceManager instance = GameServiceManager.instance;
 		for( int i = 0 ; i < instance._SendGameServiceList.Count ; i++ )
 		{
-			if( instance._SendGameServiceList[ i ]._StrId == aStrId )
+			if( instance._SendGameServiceList[ i ]._StrId == aStrId && instance._SendGameServiceList[ i ]._AccessStat == AccessStat.accsessing )
 			{
 				return instance._SendGameServiceList[ i ];
 			}
 		}
-		return null;
+		return instance._SendGameServiceList.Find( s => s._StrId == aStrId );
 	}
 	//╔═══════════════════════════╗
 	//║       外部 Call 関数       ║

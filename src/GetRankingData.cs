@@ -30,6 +30,7 @@ public class GetRankingData : MonoBehaviour {
 
 
 		qr.Release();
+		database.Close ();
 		// At least one tab stays unlocked, which also keeps the page math in next and back from
 		// dividing by zero.
 		if (stages == 0) stages = 1;

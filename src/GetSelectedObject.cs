@@ -9,7 +9,7 @@ public class GetSelectedObject : MonoBehaviour
 		{
 			if(Input.GetTouch(0).phase == TouchPhase.Ended)
 			{		
-				Ray ray = Camera.main.ScreenPointToRay(Input.mousePosition);
+				Ray ray = Camera.main.ScreenPointToRay(Input.GetTouch(0).position);
 				RaycastHit raycastHit = new RaycastHit();
 				if(Physics.Raycast(ray, out raycastHit, 1000)) 
 				{

@@ -2,14 +2,16 @@ using UnityEngine;
 
 public class KeepMenuBGM : MonoBehaviour {
 
+	private static GameObject instance = null;
+
 	// Use this for initialization
 	void Awake () {
-		// Only the object found by name survives, so duplicates made by reloading the menu scene
-		// are removed.
-		if (GameObject.Find ("MenuBGM") != gameObject) {
+		// Only the first copy survives, so duplicates made by reloading the menu scene are removed.
+		if (instance != null && instance != gameObject) {
 			Destroy(gameObject);
 			return;
 		}
+		instance = gameObject;
 		DontDestroyOnLoad (gameObject);
 	
 	}

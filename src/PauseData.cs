@@ -47,5 +47,7 @@ public class PauseData : MonoBehaviour {
 			transform.FindChild("TargetTime").transform.FindChild("t3").GetComponent<ShowNum>().setnum(t3);
 			transform.FindChild("TargetTime").transform.FindChild("t4").GetComponent<ShowNum>().setnum(t4);
 		}
+		query.Release();
+		sql.Close();
 	}
 }

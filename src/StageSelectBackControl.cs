@@ -13,8 +13,8 @@ public class StageSelectBackControl : MonoBehaviour {
 		if (Application.platform == RuntimePlatform.Android)
 		{
 			// Back closes the confirm dialog first, then the ui panel, and only then goes to
-			// Title.
-			if (Input.GetKey(KeyCode.Escape))
+			// Title, one step per press.
+			if (Input.GetKeyDown(KeyCode.Escape))
 			{
 				if(GameObject.Find ("Main Camera").GetComponent<StageSelectMother>().confirm.activeSelf){
 					GameObject.Find ("Main Camera").GetComponent<StageSelectMother>().confirm.SetActive(false);

@@ -35,17 +35,18 @@ public class SignIn : MonoBehaviour {
 							StartCoroutine("checkUsrID");
 						}	
 				}
-				
+				qr.Release ();
+				database.Close ();
 		}
 
 
 
 		/// <summary>
-		/// The id is read again from a fresh connection before the server check.
+		/// The id is read again from a fresh connection of its own before the server check.
 		/// </summary>
 		IEnumerator checkUsrID(){		
 				string str = string.Empty;
-				database = new SQLiteDB ();
+				SQLiteDB database = new SQLiteDB ();
 				string filename = Application.persistentDataPath + "/database.db";
 				database.Open (filename);		
 				database.Key ("YOUR_DB_KEY");
@@ -112,7 +113,9 @@ public class SignIn : MonoBehaviour {
 										
 										database.Close ();
 								}
-								GameObject.Find ("UserIdManager").GetComponent<UserIdManager> ()._StrUserId = str;
+								if (GameObject.Find ("UserIdManager") != null) {
+										GameObject.Find ("UserIdManager").GetComponent<UserIdManager> ()._StrUserId = str;
+								}
 								Debug.Log("Get Success.");
 								
 						} else {

@@ -32,7 +32,7 @@ namespace UnityEngine
 			isPlaying = true; isEditor = false; isDebugBuild = true; platform = RuntimePlatform.Android;
 			screenWidth = 640; screenHeight = 1136; dpi = 0;
 			openedUrls.Clear(); levels.Clear(); gui.Clear(); gLevels.Clear(); quits = 0; lines = 0;
-			pendingLevel = null; nextTouches.Clear(); nextKeys.Clear(); Input.touches.Clear(); Input.keys.Clear();
+			pendingLevel = null; nextTouches.Clear(); nextKeys.Clear(); Input.touches.Clear(); Input.keys.Clear(); Input.lastKeys.Clear();
 			Application.loadedLevelName = string.Empty;
 			Time.timeScale = 1; Time.time = 0; Time.deltaTime = 0; Time.timeSinceLevelLoad = 0; Time.realtimeSinceStartup = 0; Time.frameCount = 0;
 			GUI.color = Color.white;
@@ -57,7 +57,7 @@ namespace UnityEngine
 			nextTouches.Add(new Touch { phase = phase, position = new Vector2(x, y) });
 		}
 
-		/// <summary>A key pressed during the next frame only.</summary>
+		/// <summary>A key held during the next frame only; held on the frame before too, it is not down again.</summary>
 		public static void Key(KeyCode key) { nextKeys.Add(key); }
 
 		public static void Quit() { Scene.SendAll("OnApplicationQuit"); }
@@ -72,6 +72,7 @@ namespace UnityEngine
 			Time.timeSinceLevelLoad += Time.deltaTime;
 			Time.realtimeSinceStartup += dt;
 			Input.touches = new List<Touch>(nextTouches);
+			Input.lastKeys = Input.keys;
 			Input.keys = new List<KeyCode>(nextKeys);
 			nextTouches.Clear();
 			nextKeys.Clear();
@@ -138,12 +139,12 @@ namespace UnityEngine
 	public static class Input
 	{
 		internal static List<Touch> touches = new List<Touch>();
-		internal static List<KeyCode> keys = new List<KeyCode>();
+		internal static List<KeyCode> keys = new List<KeyCode>(), lastKeys = new List<KeyCode>();
 		public static int touchCount { get { return touches.Count; } }
 		public static Touch GetTouch(int index) { return touches[index]; }
 		public static Vector3 mousePosition { get { return touches.Count > 0 ? (Vector3)touches[0].position : Vector3.zero; } }
 		public static bool GetKey(KeyCode key) { return keys.Contains(key); }
-		public static bool GetKeyDown(KeyCode key) { return keys.Contains(key); }
+		public static bool GetKeyDown(KeyCode key) { return keys.Contains(key) && !lastKeys.Contains(key); }
 	}
 
 	public static class Screen

@@ -45,7 +45,7 @@ public class CollectionTests
 		return mother;
 	}
 
-	// Job 15: treasures and stories open by stars and clears, New marks, popups that page and mark read, tabs, back.
+	// Job 15: treasures and stories open by stars and clears, New marks, popups that page and mark read, tabs, back (held, one step).
 	[Fact]
 	public void CollectionOpensPagesAndMarksRead()
 	{
@@ -82,9 +82,9 @@ public class CollectionTests
 		Assert.Equal(4, mother.layer);
 		Assert.Equal(1, Read(1002));
 		Assert.Equal("head1", GameObject.Find("title00").renderer.material.name);
-		Host.Key(KeyCode.Escape);
-		Host.Step();
+		for (int i = 0; i < 3; i++) { Host.Key(KeyCode.Escape); Host.Step(); }
 		Assert.Equal(2, mother.layer);
+		Assert.Empty(Host.levels);
 		Tap("Story1");
 		Tap("NextButton");
 		Assert.Equal("stoPop1", mother.stpop.transform.FindChild("Story").renderer.material.name);

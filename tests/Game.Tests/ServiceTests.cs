@@ -61,7 +61,7 @@ public class ServiceTests
 		Assert.Equal(new[] { "show achievements" }, GoogleGamesBinding.calls.ToArray());
 	}
 
-	// A failed send waits _RetryInter and goes again; a failed progress is dropped.
+	// A failed send waits _RetryInter and goes again, settled by its own answer; a failed progress is dropped.
 	[Fact]
 	public void FailedSendIsRetried()
 	{
@@ -77,6 +77,16 @@ public class ServiceTests
 		Assert.Equal(2, Count("unlock ACH7"));
 		World.Steps(3);
 		Assert.Null(gsm.FindSendGameServiceById("ACH7"));
+
+		// Two scores to one board, the first failed: the second's answer settles the second, and the first goes again.
+		GoogleGamesBinding.nextStatusCode = 1;
+		gsm.SendScore(LeaderBoardEnum.e_2_Prison__, 100);
+		World.Steps(3);
+		gsm.SendScore(LeaderBoardEnum.e_2_Prison__, 200);
+		World.Steps(40);
+		Assert.Equal(2, Count("score LB2:100"));
+		Assert.Equal(1, Count("score LB2:200"));
+		Assert.Null(gsm.FindSendGameServiceById("LB2"));
 
 		GoogleGamesBinding.nextStatusCode = 1;
 		gsm.Progress(AchievmentEnum.e_8_mudprincess, 1, 100);

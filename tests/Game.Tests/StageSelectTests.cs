@@ -55,7 +55,7 @@ public class StageSelectTests
 		return mother;
 	}
 
-	// Job 8: cleared count, unlocks, the section list, the confirm panel, the load and the back key.
+	// Job 8: cleared count, unlocks, the section list, the confirm panel, the load and the back key (held, it closes one panel).
 	[Fact]
 	public void StageSelectOpensSectionsAndLoadsTheStage()
 	{
@@ -91,9 +91,10 @@ public class StageSelectTests
 		Host.Step();
 		Assert.False(GameObject.Find("s2").transform.FindChild("button").collider.enabled);
 
-		Host.Key(KeyCode.Escape);
-		Host.Step();
+		for (int i = 0; i < 3; i++) { Host.Key(KeyCode.Escape); Host.Step(); }
 		Assert.False(mother.confirm.activeSelf);
+		Assert.True(mother.ui.activeSelf);
+		Assert.Empty(Host.levels);
 		mother.activateConfirm(true);
 		World.TapOn(GameObject.Find("start"));
 		Assert.Equal("Stage2", Application.loadedLevelName);

@@ -215,7 +215,7 @@ public class StageTests
 		Assert.True(GameObject.Find("GameOverGUI"));
 	}
 
-	// Job 13: the pause button stops time and fills PauseGUI; ResumeMove restarts it.
+	// Job 13: the pause button stops time and fills PauseGUI, leaving no database open; ResumeMove restarts it.
 	[Fact]
 	public void PauseStopsTimeUntilResumed()
 	{
@@ -229,6 +229,7 @@ public class StageTests
 		Assert.Equal(3, StageScene.Digit("PauseGUI", "TargetTime", "t2"));
 		Assert.Equal(5, StageScene.Digit("PauseGUI", "TargetTime", "t3"));
 		Assert.Equal("mission1", GameObject.Find("missionPict").renderer.material.name);
+		Assert.Equal(0, World.DatabaseHandles());
 		float paused = timer.floatTime;
 		World.Steps(60);
 		Assert.Equal(paused, timer.floatTime);

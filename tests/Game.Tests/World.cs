@@ -1,5 +1,7 @@
 using System;
 using System.IO;
+using System.Runtime.InteropServices;
+using System.Text;
 using System.Threading;
 using UnityEngine;
 
@@ -18,6 +20,10 @@ public static class World
 		if (aCopyDatabase) File.Copy(Path.Combine(Host.streamingAssetsPath, "database.db"), Database);
 		GoogleGamesBinding.signedIn = false;
 		GoogleGamesBinding.calls.Clear();
+		// A new run: no handler of an earlier run's game-service manager is left on the service's events.
+		GoogleGamesManager.OnSignInSucceeded = GoogleGamesManager.OnSignInFailed = delegate {};
+		GoogleGamesManager.OnScoreSubmitted = delegate {};
+		GoogleGamesManager.OnAchievementUpdated = delegate {};
 		OmotePlugin.log.Clear();
 		return Host.persistentDataPath;
 	}
@@ -47,6 +53,22 @@ public static class World
 		db.Close();
 		return value;
 	}
+
+	/// <summary>How many descriptors this process holds open on the device's database.</summary>
+	public static int DatabaseHandles()
+	{
+		int n = 0;
+		byte[] buf = new byte[4096];
+		foreach (string fd in Directory.GetFiles("/proc/self/fd"))
+		{
+			int len = readlink(fd, buf, buf.Length);
+			if (len > 0 && Encoding.UTF8.GetString(buf, 0, len) == Database) n++;
+		}
+		return n;
+	}
+
+	[DllImport("libc")]
+	static extern int readlink(string aPath, byte[] aBuf, int aSize);
 
 	public static void Steps(int aFrames, float aDt = 1f / 60f)
 	{
